@@ -458,6 +458,8 @@ public class ButtonsNotifier : MonoBehaviour {
         String i = PlayerPrefs.GetString("GoogleAdsIOS");
 
         RewardOpen = false;
+        // The saved cash is loaded before dayCheck, which may add the daily reward to it and save it.
+        Shared.Instance.LoadScore();
         dayCheck();
 
         Shared.Instance.LoadScore();
@@ -542,12 +544,14 @@ public class ButtonsNotifier : MonoBehaviour {
         cars[5] = Resources.Load<Sprite>("06/01");
         cars[6] = Resources.Load<Sprite>("07/01");
 
-        // The launch counter goes 0, 1, 0, 1 and so on: it is reset to 0 when it reaches 2.
+        // The launch counter goes 0, 1, 0, 1 and so on: it is reset to 0 when it reaches 2, and
+        // that launch asks for a rating.
         rateCount = PlayerPrefs.GetInt("gameLaunch", 0);
         rateCount++;
         if (rateCount >= 2)
         {
             PlayerPrefs.SetInt("gameLaunch", 0);
+            ratePopup.alpha = 1;
         }
         else
         {

@@ -302,8 +302,8 @@ public class Shared : MonoBehaviour
         else
         {
             // Eight colour prices per car. The first four are free and the rest cost 1000 or 2000.
-            // As with the other loaders, these are appended, so carColor should be empty before a
-            // first-run load.
+            // The list still holds the previous car's colours, so it starts afresh.
+            carColor = new List<string>();
             carColor.Add("0");
             carColor.Add("0");
             carColor.Add("0");

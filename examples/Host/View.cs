@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// Prints what a player would see: the menu's visible panels, labels, enabled buttons, car sprite,
+/// bars, locks and switches, or the race's state. A line that has not changed since the last print
+/// is not repeated.
+/// </summary>
+public static class View
+{
+    static readonly Dictionary<string, string> shown = new Dictionary<string, string>();
+
+    public static void Print()
+    {
+        ButtonsNotifier menu = Host.Find<ButtonsNotifier>();
+        foreach (string line in menu != null ? Menu(menu) : Race())
+        {
+            string topic = line.Substring(0, line.IndexOf(':'));
+            if (shown.TryGetValue(topic, out string last) && last == line) continue;
+            shown[topic] = line;
+            Console.WriteLine("  " + line);
+        }
+    }
+
+    static IEnumerable<T> All<T>() where T : Component
+    {
+        return Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>());
+    }
+
+    static string Names(IEnumerable<Component> components)
+    {
+        return string.Join(" ", components.Select(c => c.gameObject.name));
+    }
+
+    static string Number(float value) { return value.ToString("0.##", CultureInfo.InvariantCulture); }
+
+    static string On(UI2DSprite sprite) { return sprite.transform.localScale.x > 0 ? "on" : "off"; }
+
+    static IEnumerable<string> Menu(ButtonsNotifier menu)
+    {
+        yield return "scene: " + MenuScene.Name;
+        yield return "panels: " + Names(All<UIPanel>().Where(p => p.alpha > 0));
+        yield return "labels: " + string.Join(" | ", All<UILabel>().Where(l => l.text != "").Select(l => l.gameObject.name + "=" + l.text));
+        yield return "buttons enabled: " + Names(All<UIButton>().Where(b => b.enabled && b.isEnabled));
+        yield return "car shown: " + (menu.selectedCar.sprite2D == null ? "none" : menu.selectedCar.sprite2D.name);
+        yield return "bars: " + string.Join(" | ", new[] { menu.speedBar, menu.handlingBar, menu.brakingBar }
+            .Select(bars => bars[0].gameObject.name.TrimEnd('0') + " " + string.Join(" ", bars.Select(b => Number(b.fillAmount)))));
+        yield return "locks shown: " + Names(All<UI2DSprite>().Where(s => s.gameObject.name.EndsWith("Locked") && s.alpha > 0));
+        yield return "hidden objects: " + string.Join(" ", Engine.Objects.Where(o => !o.activeSelf).Select(o => o.name));
+        yield return "audio: listener volume " + Number(AudioListener.volume) + ", music " + (menu.audio[0].isPlaying ? "playing" : "stopped")
+            + " at volume " + Number(menu.audio[0].volume) + ", ReplayState " + PlayerPrefs.GetInt("ReplayState");
+        yield return "switches: sound " + On(menu.sound) + ", replay " + On(menu.replay) + ", music " + On(menu.music)
+            + ", control " + (menu.control01.transform.localScale.x > 0 ? "tilt" : "analog");
+        yield return "more buttons: " + string.Join(" ", new[] { menu.Facebook, menu.Rating, menu.NoAds, menu.Restore }
+            .Select(b => b.gameObject.name + " scale " + Number(b.transform.localScale.x) + " at " + b.transform.localPosition));
+        yield return "daily rewards lit: " + Names(menu.DayRewards.Where(d => d.color.r == 1 && d.color.g == 1 && d.color.b == 1));
+    }
+
+    static IEnumerable<string> Race()
+    {
+        yield return "scene: " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+    }
+}

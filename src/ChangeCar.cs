@@ -21,8 +21,7 @@ public class ChangeCar : MonoBehaviour {
     // Update is called once per frame
     void Update () {
         if (CrossPlatformInput.GetButtonDown("ChangeCar")) {
-            // Only "01" to "04" cycle. A saved "05" to "07" matches no case, so it is saved
-            // unchanged and the same car comes back.
+            // Cycles "01" to "07", back to "01"; any other value is saved unchanged.
             switch (selectedCar) {
             case "01":
                     selectedCar = "02";
@@ -34,6 +33,15 @@ public class ChangeCar : MonoBehaviour {
                     selectedCar = "04";
                     break;
             case "04":
+                    selectedCar = "05";
+                    break;
+            case "05":
+                    selectedCar = "06";
+                    break;
+            case "06":
+                    selectedCar = "07";
+                    break;
+            case "07":
                     selectedCar = "01";
                     break;
             }

@@ -5,8 +5,8 @@ public class ChangeEnv : MonoBehaviour {
     public GameObject[] Envs;
     
     void Awake(){
-        // The choice is read from Shared.Instance.env, while the toggle below writes PlayerPrefs
-        // "SelectedEnv".
+        // The choice is read from Shared.Instance.env, which the menu's level buttons and the
+        // toggle below set.
         selectedEnv = Shared.Instance.env;
         SetSelectedEnv();
     }
@@ -26,7 +26,7 @@ public class ChangeEnv : MonoBehaviour {
                     selectedEnv = "01";
                     break;
             }
-            PlayerPrefs.SetString("SelectedEnv", selectedEnv);
+            Shared.Instance.env = selectedEnv;
             UnityEngine.SceneManagement.SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         }
     }

@@ -33,6 +33,7 @@ public static class Host
         Screen.height = 1920;
         Screen.dpi = 440;
         Engine.Scenes[MenuScene.Name] = MenuScene.Build;
+        Engine.Scenes[RaceScene.Name] = RaceScene.Build;
         Engine.Load(MenuScene.Name);
         Engine.Frame();
     }

@@ -59,8 +59,44 @@ public static class View
         yield return "daily rewards lit: " + Names(menu.DayRewards.Where(d => d.color.r == 1 && d.color.g == 1 && d.color.b == 1));
     }
 
+    static string Active(IEnumerable<GameObject> objects)
+    {
+        return string.Join(" ", objects.Where(o => o.activeSelf).Select(o => o.name));
+    }
+
+    // The angle in degrees, 0 to 360, of a rotation about one axis, from its quaternion component.
+    static string Angle(float axisPart, float w)
+    {
+        double degrees = 2 * Math.Atan2(axisPart, w) * 180 / Math.PI;
+        return Number((float)((degrees % 360 + 360) % 360));
+    }
+
+    static string Steering(CarCamTarget target)
+    {
+        return string.Join(" ", new[] { "h", "v" }.Select(axis => axis + " " + Number((float)typeof(CarCamTarget)
+            .GetField(axis, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target))));
+    }
+
     static IEnumerable<string> Race()
     {
         yield return "scene: " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+        ChangeCar changeCar = Host.Find<ChangeCar>();
+        if (changeCar == null) yield break;
+        GameObject car = changeCar.gui.car == null ? null : changeCar.gui.car.gameObject;
+        yield return "active car: " + Active(changeCar.Cars) + ", CarGUI.car on " + (car == null ? "none" : car.name);
+        yield return "control: " + Active(Host.Find<ChangeControl>().Ctrls) + ", environment: " + Active(Host.Find<ChangeEnv>().Envs);
+        yield return "targets: " + string.Join(" | ", All<CarCamTarget>().Where(t => t.car == car).Cast<Component>()
+            .Concat(new[] { changeCar.DummyCameraTarget, changeCar.DummyCameraTarget2 })
+            .Select(t => t.gameObject.name + " at " + t.transform.position + (t is CarCamTarget cam ? " steering " + Steering(cam) : "")));
+        yield return "wheels: " + string.Join(" ", All<CarWheel>().Select(w => w.car.gameObject.name + " " + Angle(w.transform.localRotation.x, w.transform.localRotation.w)))
+            + " | traffic " + Angle(Host.Find<AICarWheel>().transform.localRotation.x, Host.Find<AICarWheel>().transform.localRotation.w);
+        yield return "indicators: ChangingLane " + Host.Find<TransformCarControllerAI2Way>().ChangingLane + ", lit "
+            + Names(All<Indicator2Way>().Where(i => i.GetComponent<Renderer>().enabled));
+        Transform swarm = Host.Find<SwarmCenter>().transform;
+        yield return "swarm heading: " + Angle(swarm.localRotation.y, swarm.localRotation.w);
+        yield return "car selector: " + Active(Host.Find<CarSelector>().cars);
+        RenderTexture screen = Engine.LastRendered;
+        yield return "screen: " + (screen == null || screen.blitSource == null ? "nothing" : screen.blitSource.name + " through "
+            + screen.blitMaterial.shader.name + " with _RampTex " + screen.blitMaterial.GetTexture("_RampTex").name);
     }
 }

@@ -31,22 +31,29 @@ namespace GoogleMobileAds.Api
         public double Amount;
     }
 
-    public class InterstitialAd
+    /// <summary>What both kinds of ad share: a load that succeeds at once.</summary>
+    public abstract class LoadableAd
     {
-        readonly string adUnitId;
-        bool loaded;
+        protected bool loaded;
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
-        public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
-
-        public void LoadAd(AdRequest request)
+        protected void Load()
         {
             loaded = true;
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
 
         public bool IsLoaded() { return loaded; }
+    }
+
+    public class InterstitialAd : LoadableAd
+    {
+        readonly string adUnitId;
+
+        public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
+
+        public void LoadAd(AdRequest request) { Load(); }
 
         public void Show()
         {
@@ -58,13 +65,10 @@ namespace GoogleMobileAds.Api
         public void Destroy() { loaded = false; }
     }
 
-    public class RewardBasedVideoAd
+    public class RewardBasedVideoAd : LoadableAd
     {
         public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
         string adUnitId;
-        bool loaded;
-        public event EventHandler<EventArgs> OnAdLoaded;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdStarted;
         public event EventHandler<Reward> OnAdRewarded;
@@ -74,11 +78,8 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request, string adUnitId)
         {
             this.adUnitId = adUnitId;
-            loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
+            Load();
         }
-
-        public bool IsLoaded() { return loaded; }
 
         /// <summary>Plays a loaded video to its end; it is no longer loaded afterwards.</summary>
         public void Show()

@@ -60,86 +60,63 @@ public class UIButton : MonoBehaviour
 }
 
 /// <summary>Moves a value from where it stands to a target over a duration of unscaled time.</summary>
-public abstract class UITweener : MonoBehaviour
+public abstract class UITweener<T> : MonoBehaviour
 {
     public float duration;
+    public T from, to;
     float elapsed;
 
-    protected abstract void Sample(float factor);
-
-    protected void Play(float seconds)
-    {
-        duration = seconds;
-        elapsed = 0;
-        enabled = seconds > 0;
-        if (!enabled) Sample(1);
-    }
+    protected abstract T value { get; set; }
+    protected abstract T Blend(float factor);
 
     void Update()
     {
         elapsed += Time.unscaledDeltaTime;
-        float factor = elapsed >= duration ? 1 : elapsed / duration;
-        Sample(factor);
-        if (factor >= 1) enabled = false;
+        value = elapsed >= duration ? to : Blend(elapsed / duration);
+        if (elapsed >= duration) enabled = false;
     }
 
-    protected static T Begin<T>(GameObject go) where T : UITweener, new()
+    protected static TTween Begin<TTween>(GameObject go, float duration, T target) where TTween : UITweener<T>, new()
     {
-        return go.GetComponent<T>() ?? go.AddComponent<T>();
-    }
-}
-
-public class TweenScale : UITweener
-{
-    public Vector3 from, to;
-
-    protected override void Sample(float factor) { transform.localScale = from + (to - from) * factor; }
-
-    public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
-    {
-        TweenScale tween = Begin<TweenScale>(go);
-        tween.from = go.transform.localScale;
-        tween.to = scale;
-        tween.Play(duration);
+        TTween tween = go.GetComponent<TTween>() ?? go.AddComponent<TTween>();
+        tween.from = tween.value;
+        tween.to = target;
+        tween.duration = duration;
+        tween.elapsed = 0;
+        tween.enabled = duration > 0;
+        if (duration <= 0) tween.value = target;
         return tween;
     }
 }
 
-public class TweenPosition : UITweener
+public class TweenScale : UITweener<Vector3>
 {
-    public Vector3 from, to;
+    protected override Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
+    protected override Vector3 Blend(float factor) { return from + (to - from) * factor; }
 
-    protected override void Sample(float factor) { transform.localPosition = from + (to - from) * factor; }
-
-    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
-    {
-        TweenPosition tween = Begin<TweenPosition>(go);
-        tween.from = go.transform.localPosition;
-        tween.to = pos;
-        tween.Play(duration);
-        return tween;
-    }
+    public static TweenScale Begin(GameObject go, float duration, Vector3 scale) { return Begin<TweenScale>(go, duration, scale); }
 }
 
-public class TweenRotation : UITweener
+public class TweenPosition : UITweener<Vector3>
 {
-    public Quaternion from, to;
+    protected override Vector3 value { get { return transform.localPosition; } set { transform.localPosition = value; } }
+    protected override Vector3 Blend(float factor) { return from + (to - from) * factor; }
+
+    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos) { return Begin<TweenPosition>(go, duration, pos); }
+}
+
+public class TweenRotation : UITweener<Quaternion>
+{
+    protected override Quaternion value { get { return transform.localRotation; } set { transform.localRotation = value; } }
 
     // Blends the two rotations component-wise and normalizes the result.
-    protected override void Sample(float factor)
+    protected override Quaternion Blend(float factor)
     {
         Quaternion q = new Quaternion(from.x + (to.x - from.x) * factor, from.y + (to.y - from.y) * factor,
             from.z + (to.z - from.z) * factor, from.w + (to.w - from.w) * factor);
         float length = Mathf.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
-        transform.localRotation = length > 0 ? new Quaternion(q.x / length, q.y / length, q.z / length, q.w / length) : to;
+        return length > 0 ? new Quaternion(q.x / length, q.y / length, q.z / length, q.w / length) : to;
     }
 
-    public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)
-    {
-        TweenRotation tween = Begin<TweenRotation>(go);
-        tween.from = go.transform.localRotation;
-        tween.to = rot;
-        tween.Play(duration);
-        return tween;
-    }
+    public static TweenRotation Begin(GameObject go, float duration, Quaternion rot) { return Begin<TweenRotation>(go, duration, rot); }
 }

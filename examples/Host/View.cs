@@ -56,6 +56,9 @@ public static class View
             + ", control " + (menu.control01.transform.localScale.x > 0 ? "tilt" : "analog");
         yield return "more buttons: " + string.Join(" ", new[] { menu.Facebook, menu.Rating, menu.NoAds, menu.Restore }
             .Select(b => b.gameObject.name + " scale " + Number(b.transform.localScale.x) + " at " + b.transform.localPosition));
+        int car = menu.currentCar - 1;
+        yield return "saved data: mode " + Shared.Instance.mode + ", env " + Shared.Instance.env + ", car " + menu.currentCar
+            + " velocity " + Shared.Instance.carVelocity[car] + " handling " + Shared.Instance.carHandling[car] + " braking " + Shared.Instance.carBraking[car];
         yield return "daily rewards lit: " + Names(menu.DayRewards.Where(d => d.color.r == 1 && d.color.g == 1 && d.color.b == 1));
     }
 

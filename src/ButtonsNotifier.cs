@@ -616,11 +616,18 @@ public class ButtonsNotifier : MonoBehaviour {
 
     /// <summary>
     /// The interstitial is released when the menu is destroyed. Start must have run first, because
-    /// Start creates it.
+    /// Start creates it. The handlers that Awake added to the shared rewarded video are removed.
     /// </summary>
     void OnDestroy()
     {
         interstitial.Destroy();
+        rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded;
+        rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+        rewardBasedVideo.OnAdOpening -= HandleRewardBasedVideoOpened;
+        rewardBasedVideo.OnAdStarted -= HandleRewardBasedVideoStarted;
+        rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+        rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
+        rewardBasedVideo.OnAdLeavingApplication -= HandleRewardBasedVideoLeftApplication;
     }
 
 #region authentication

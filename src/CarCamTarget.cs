@@ -25,6 +25,6 @@ public class CarCamTarget : MonoBehaviour {
 
 		// Offset uses world axes (0.6 up, 3 along -z), so it ignores the car's heading.
 		transform.position = new Vector3(car.transform.position.x,car.transform.position.y+0.6f,car.transform.position.z-3);
-		transform.Rotate (car.transform.rotation.x, car.transform.rotation.y, car.transform.rotation.z);
+		transform.rotation = car.transform.rotation;
 	}
 }

@@ -20,7 +20,9 @@ public class Indicator2Way : MonoBehaviour
 		if(car.ChangingLane == -1){
 			if(isLeft == true && blinkMe == false){
 				blinkMe = true;
-				// blinkMe guards against starting a second coroutine while one still runs.
+				// blinkMe guards against starting a coroutine every frame; one still running from
+				// the last lane change is stopped first.
+				StopCoroutine("IndicatorBlink");
 				StartCoroutine("IndicatorBlink");
 			}
 
@@ -31,6 +33,7 @@ public class Indicator2Way : MonoBehaviour
 		else if(car.ChangingLane == 1){
 			if(isLeft == false && blinkMe == false){
 				blinkMe = true;
+				StopCoroutine("IndicatorBlink");
 				StartCoroutine("IndicatorBlink");
 			}
 

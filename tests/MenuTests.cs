@@ -278,6 +278,11 @@ public class MenuTests : Fresh
         Assert.Equal("1099", menu.cashAmtMode.text);
         Run("wait 1");
         Assert.False(menu.RewardedAdPanel.activeSelf);
+
+        Run("OnLevelSelectionNextClick", "wait 0.01");
+        UnityEngine.SceneManagement.SceneManager.LoadScene(MenuScene.Name);
+        Run("wait 0.01", "showRewardVideo", "wait 1.1");
+        Assert.Equal(1199, Shared.Instance.currency);
     }
 
     [Fact]

@@ -82,11 +82,13 @@ public class RaceTests : Fresh
     {
         ChangeCar changeCar = Race();
         changeCar.Cars[0].transform.position = new Vector3(3, 1, 100);
+        changeCar.Cars[0].transform.localRotation = Quaternion.Euler(0, 30, 0);
         Run("set Shared Steeringmode 2", "axis Horizontal1 0.5", "axis Horizontal -0.3", "axis Vertical 1");
 
         CarCamTarget target = changeCar.CarCam1Target;
         FieldInfo h = typeof(CarCamTarget).GetField("h", BindingFlags.NonPublic | BindingFlags.Instance);
         Assert.Equal(new Vector3(3, 1.6f, 97), target.transform.position);
+        AssertRotation(Quaternion.Euler(0, 30, 0), target.transform.rotation);
         Assert.Equal(0.5f, h.GetValue(target));
         Assert.Equal(new Vector3(0, 2, 95), changeCar.DummyCameraTarget.transform.position);
         Assert.Equal(new Vector3(0, 6, 88), changeCar.DummyCameraTarget2.transform.position);

@@ -86,12 +86,20 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        /// <summary>Starts the named coroutine of this script: it runs to its first yield at once.</summary>
+        /// <summary>
+        /// Starts the named coroutine of this script: it runs to its first yield at once. A
+        /// destroyed script refuses, as in the engine.
+        /// </summary>
         public void StartCoroutine(string methodName)
         {
+            if (gameObject.destroyed)
+                throw new InvalidOperationException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
             IEnumerator routine = (IEnumerator)Engine.FindMethod(GetType(), methodName).Invoke(this, null);
-            Engine.StartCoroutine(this, routine);
+            Engine.StartCoroutine(this, methodName, routine);
         }
+
+        /// <summary>Stops this script's coroutines of that name.</summary>
+        public void StopCoroutine(string methodName) { Engine.StopCoroutine(this, methodName); }
     }
 
     public class Transform : Component
@@ -123,6 +131,11 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get { return parent == null ? localRotation : parent.rotation * localRotation; }
+            set
+            {
+                Quaternion p = parent == null ? Quaternion.identity : parent.rotation;
+                localRotation = new Quaternion(-p.x, -p.y, -p.z, p.w) * value;
+            }
         }
 
         public int childCount { get { return children.Count; } }
